@@ -230,9 +230,7 @@ public class GameManager : MonoBehaviour
         SuccessScore = 500;
         loading.fillAmount = 0f;
         parked = false;
-        // Calling ToString() with no receiver appends this object's own string (its name and type)
-        // to the label.
-        Score.text = TotalScore + " Score" + ToString();
+        Score.text = TotalScore + " Score";
         // Placeholder. Every level from 1 to 10 below sets its own time limit.
         timer = 3f;
         levelUp = false;
@@ -684,12 +682,12 @@ public class GameManager : MonoBehaviour
         }
 
         // Label is mm:ss with a leading "0". For example, 125.4 s shows "02:05". Seconds are
-        // rounded, so 59.6 s shows "00:60". Ten minutes or more would show three digits, such as
+        // floored, so 59.6 s shows "00:59". Ten minutes or more would show three digits, such as
         // "010".
         var minutes = Mathf.Floor(timer / 60);
         var seconds = timer % 60;
 
-        timeLeft.text = "0" + minutes + ":" + Mathf.RoundToInt(seconds).ToString("D2");
+        timeLeft.text = "0" + minutes + ":" + Mathf.FloorToInt(seconds).ToString("D2");
 
 
         //---------if game is not win----
