@@ -46,7 +46,6 @@ namespace UnityEngine
             frame++;
             Input.NextFrame(keys);
             Time.deltaTime = seconds * Time.timeScale;
-            Time.time += Time.deltaTime;
 
             List<MonoBehaviour> fresh;
             while ((fresh = Behaviours().Where(b => !b.started).ToList()).Count > 0)

@@ -10,7 +10,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        public virtual string name { get; set; }
+        public string name { get; set; }
 
         public static implicit operator bool(Object obj) => obj != null && !obj.destroyed;
 
@@ -64,7 +64,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
@@ -108,7 +107,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public Vector3 eulerAngles
@@ -136,7 +134,6 @@ namespace UnityEngine
     public struct Vector2
     {
         public float x, y;
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
     }
 
     public struct Vector3
@@ -221,7 +218,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
     }
 
     public enum KeyCode { Space, B, C, J, N, O, P, Escape }

@@ -124,12 +124,14 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void SkipOfferWithNoAdReadyCanBeDeclined()
+    public void SecondTimeUpOffersTheSkipWhichCanBeDeclined()
     {
         Playing(2);
-        GameManager.failCounter = 2;
+        TimeUp();
+        Run("click restart", "wait 2.1", "click startOk");
         TimeUp();
         Assert.True(gm.SkipLevel.activeSelf);
+        Assert.False(gm.timesupBackground.activeSelf);
         Run("click watchVideo");
         Assert.Equal(2, gm.Level);
         Assert.True(gm.SkipLevel.activeSelf);

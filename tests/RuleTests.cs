@@ -28,19 +28,6 @@ public class RuleTests : Game
     }
 
     [Fact]
-    public void SecondTimeUpOffersTheSkip()
-    {
-        Playing(2);
-        TimeUp();
-        Run("click restart", "wait 2.1", "click startOk");
-        TimeUp();
-        Assert.True(gm.SkipLevel.activeSelf);
-        Assert.False(gm.timesupBackground.activeSelf);
-        Run("click nextLevel");
-        Assert.Equal(1, GameManager.failCounter);
-    }
-
-    [Fact]
     public void TimeUpOnLevelSevenWins()
     {
         Playing(7);
@@ -80,6 +67,7 @@ public class RuleTests : Game
     public void OnlyAFinishedRewardedVideoSkipsTheLevel()
     {
         Playing(4);
+        GameManager.failCounter = 2;
         Advertisement.LoadForTest(ShowResult.Skipped);
         Run("click watchVideo");
         Assert.Equal("MainScene", Engine.scene);
@@ -87,6 +75,7 @@ public class RuleTests : Game
         Run("click watchVideo", "wait 0.017");
         Assert.Equal(5, gm.Level);
         Assert.Equal(4, PlayerPrefs.GetInt("Quest"));
+        Assert.Equal(1, GameManager.failCounter);
     }
 
     [Fact]
