@@ -47,6 +47,13 @@ public static class MainScene
             else if (f.FieldType == typeof(AudioClip)) f.SetValue(gm, new AudioClip { name = f.Name });
         }
 
+        // Panels hold their contents. Info() switches InfoInstruction on, so it starts off.
+        foreach (var part in new[] { gm.instructionOne, gm.InfoInstruction }) part.transform.parent = gm.info.transform;
+        gm.InfoInstruction.SetActive(false);
+        foreach (var part in new[] { gm.Tutorialtxt1, gm.Tutorialtxt2, gm.Tutorialtxt3, gm.Tutorialtxt4, gm.Tutorialtxt5, gm.tutorialBtn })
+            part.transform.parent = gm.TutorialPanel.transform;
+        gm.tutorialbtn2.transform.parent = gm.tutorial2.transform;
+
         var player = gm.Character;
         player.tag = "Player";
         player.AddComponent<Person>().successPos = Enumerable.Range(0, 10).Select(i => Make("successPos[" + i + "]", player.transform)).ToArray();
@@ -67,12 +74,14 @@ public static class MainScene
             level.SetActive(false);
             var t = level.transform;
             var pose = Make("child0", t);
-            Make("child0.0", pose.transform);
-            Make("child0.1", pose.transform);
+            // What the scripts switch on starts off; poses still give their positions.
+            Make("child0.0", pose.transform).SetActive(false);
+            Make("child0.1", pose.transform).SetActive(false);
             for (int i = 1; i <= 5; i++)
             {
                 var child = Make("child" + i, t);
                 if (i > 2) continue;
+                child.SetActive(i == 2);
                 child.AddComponent<otherKids>();
                 child.AddComponent<Animator>();
                 child.AddComponent<BoxCollider>();
@@ -105,7 +114,7 @@ public static class MainScene
                 var dino = Make("FriendDino", t);
                 dino.AddComponent<FriendDino>();
                 dino.AddComponent<Animation>();
-                dino.transform.position = enemy.transform.position + new Vector3(0, 0, 10);
+                dino.transform.position = enemy.transform.position + new Vector3(0, 0, 100);
             }
         }
         gm.L2_Bus.AddComponent<Bus2>().enabled = false;

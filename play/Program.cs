@@ -105,10 +105,20 @@ public static class Program
         foreach (var c in o.GetComponents<Component>().Where(c => !(c is Transform)))
         {
             var fields = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
-                .Where(f => f.FieldType.IsPrimitive || f.FieldType == typeof(string))
+                .Where(f => f.FieldType.IsValueType || f.FieldType == typeof(string))
                 .Select(f => f.Name + "=" + Convert.ToString(f.GetValue(c), CultureInfo.InvariantCulture));
             var bools = c is Animator animator ? animator.bools.Where(b => b.Value).Select(b => b.Key) : new string[0];
             Console.WriteLine("  " + c.GetType().Name + " " + string.Join(" ", fields) + (bools.Any() ? "  true: " + string.Join(", ", bools) : ""));
+            if (c is Terrain terrain) Console.WriteLine("  layer weights: " + Weights(terrain.terrainData));
         }
+    }
+
+    static string Weights(TerrainData data)
+    {
+        var maps = data.GetAlphamaps(0, 0, data.alphamapWidth, data.alphamapHeight);
+        var sums = new float[data.alphamapLayers];
+        int i = 0;
+        foreach (float weight in maps) sums[i++ % sums.Length] += weight;
+        return string.Join(" ", sums.Select((sum, layer) => FormattableString.Invariant($"{layer}={sum}")));
     }
 }

@@ -23,7 +23,8 @@ public class FriendDino : MonoBehaviour
     void Update()
     {
         
-        // With no enemy, distance keeps its last value, so the branch below still runs.
+        // With no enemy, distance keeps its last value, so the branch below still runs; on levels
+        // 5 and 10 it declares the win once and the dino stops.
         if(Enemy)
         {
             distance = Vector3.Distance(transform.position, Enemy.transform.position);
@@ -64,6 +65,7 @@ public class FriendDino : MonoBehaviour
             if(GM.Level == 5 || GM.Level == 10)
             {
                 GM.win = true;
+                enabled = false;
             }
             
         }

@@ -134,6 +134,7 @@ namespace UnityEngine
     public struct Vector2
     {
         public float x, y;
+        public override string ToString() => FormattableString.Invariant($"({x:0.##}, {y:0.##})");
     }
 
     public struct Vector3

@@ -221,6 +221,7 @@ public class JobTests : Game
     public void BathroomMovesToTheSinkForWashing()
     {
         Playing(1);
+        Assert.False(Child(0, 1).gameObject.activeSelf);
         Run("enter bath");
         Assert.False(On("bath"));
         Assert.False(gm.JoyStick.activeSelf);
@@ -248,6 +249,7 @@ public class JobTests : Game
         Assert.True(gm.ChildBook.activeSelf);
         Run("enter book");
         Assert.True(gm.PickBtn.activeSelf);
+        Assert.False(Child(0, 1).gameObject.activeSelf);
         Run("enter CheckPoint");
         Assert.False(On("CheckPoint"));
         Assert.True(Child(0, 1).gameObject.activeSelf);
@@ -257,7 +259,9 @@ public class JobTests : Game
     public void RaceStartsTheClassmatesAndThePlayerFinishesFirst()
     {
         Playing(5);
+        Assert.False(Child(1).gameObject.activeSelf || Child(0, 1).gameObject.activeSelf);
         Run("enter race");
+        Assert.True(Child(1).gameObject.activeSelf && Child(0, 1).gameObject.activeSelf);
         Assert.True(gm.raceBtn.activeSelf);
         Assert.False(gm.JoyStick.activeSelf);
         var start = Child(1).position;
@@ -344,7 +348,7 @@ public class JobTests : Game
     public void ThiefIsHitAndHurt()
     {
         Playing(6);
-        Child(1).gameObject.SetActive(false);
+        Assert.False(Child(1).gameObject.activeSelf);
         Run("enter Enemy");
         Assert.Equal(Child(5).position, gm.Character.transform.position);
         Assert.True(gm.hitButton.activeSelf);
@@ -394,17 +398,24 @@ public class JobTests : Game
     }
 
     [Fact]
-    public void FriendDinoDefeatsTheEnemyAndWinsLevelFive()
+    public void FriendDinoWalksToTheEnemyThenWinsLevelTenOnce()
     {
-        Playing(5);
+        Playing(10);
         var enemy = Child(12).gameObject;
         Assert.Equal("Enemy", enemy.name);
+        Run("wait 14");
         Assert.True(Vector3.Distance(Active<FriendDino>().transform.position, enemy.transform.position) <= 5);
         Assert.Equal("Stand Die", enemy.GetComponent<Animation>().playing);
         Assert.False(enemy.GetComponent<MapMarker>().isActive);
-        Run("wait 1");
+        Assert.True(enemy.activeSelf);
+        Run("wait 1.5");
         Assert.False(enemy.activeSelf);
-        Assert.Equal(0.5f, Time.timeScale);
+        Run("wait 7");
+        Assert.True(gm.winGameImage.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        Run("wait 3");
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(500, PlayerPrefs.GetInt("TotalScore"));
     }
 
     [Fact]

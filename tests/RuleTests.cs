@@ -81,9 +81,9 @@ public class RuleTests : Game
     [Fact]
     public void ResumeWithTheCharacterHiddenShowsTheCarControls()
     {
-        Playing(2);
-        gm.Character.SetActive(false);
-        Run("click pauseMenu", "click resumeGame");
+        Play(1, tutorialSeen: false);
+        Run("wait 11", "click text2", "click pauseMenu", "click resumeGame");
+        Assert.False(gm.Character.activeSelf);
         Assert.True(gm.rccCanvas.enabled && gm.ControlsButton.activeSelf && gm.refreshBtn.activeSelf);
         Assert.False(gm.JoyStick.activeSelf || gm.RunFastBtn.activeSelf);
     }
@@ -92,7 +92,7 @@ public class RuleTests : Game
     public void PickBookOnLevelSixPicksFromTheFloorAndShowsTheLevelsItem()
     {
         Playing(6);
-        Child(0, 0).gameObject.SetActive(false);
+        Assert.False(Child(0, 0).gameObject.activeSelf);
         Run("enter book", "click PickBook");
         Assert.True(Anim("downPick"));
         Assert.False(Anim("pick"));
@@ -102,12 +102,13 @@ public class RuleTests : Game
     [Fact]
     public void RaceIsLostWhenAClassmateFinishesFirst()
     {
-        Playing(9);
+        Playing(5);
         Run("enter race", "click LetsRace", "wait 10.5");
         Assert.True(gm.youLoose.activeSelf);
         Assert.False(gm.kidsRace);
         Run("wait 4.1");
         Assert.True(gm.carDamageBackground.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("TotalScore"));
     }
 
     [Fact]
