@@ -12,6 +12,7 @@ public class FriendDino : MonoBehaviour
     int i=0;
     public GameManager GM;
     int num = 1;
+    bool attacking;
 
     // Start is called before the first frame update
     void Start()
@@ -33,8 +34,7 @@ public class FriendDino : MonoBehaviour
             transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
         }
         
-        // Attack is called every frame while in range, so its coroutine starts again each frame
-        // until the enemy is gone.
+        // Attack is called every frame while in range; its coroutine starts once for each enemy.
         if (distance <= 5)
         {
             Attack();
@@ -55,7 +55,11 @@ public class FriendDino : MonoBehaviour
             Enemy.GetComponent<Animation>().CrossFade("Stand Die");
             Enemy.GetComponent<MapMarker>().isActive = false;
             
-            StartCoroutine(dead());
+            if (!attacking)
+            {
+                attacking = true;
+                StartCoroutine(dead());
+            }
 
         }
         else
@@ -97,6 +101,7 @@ public class FriendDino : MonoBehaviour
         }
         // Looks up a new target even if the current one was not removed.
         Enemy = GameObject.FindGameObjectWithTag("Enemy");
+        attacking = false;
     }
     public void FindEnemy()
     {

@@ -493,9 +493,8 @@ public class GameManager : MonoBehaviour
 
     void Update()
     {
-        // GetKey is true every frame the key is held, so holding Back calls pauseMenu and the ad
-        // check again on each frame.
-        if (Input.GetKey(KeyCode.Escape))
+        // Back pauses once per press.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (Application.platform == RuntimePlatform.Android)
             {
@@ -613,8 +612,8 @@ public class GameManager : MonoBehaviour
             MainCamera.GetComponent<VehicleCamera>().distance += Time.deltaTime * 1;
 
         }
-        // This runs on every frame that damage is set. damageWait only clears the flag after about
-        // 4 seconds, so it is started many times.
+        // Cleared at once so this block and damageWait run once for each hit. damageWait also
+        // clears it.
         if (!win && damage)
         {
             infoBtn.SetActive(false);
@@ -630,6 +629,7 @@ public class GameManager : MonoBehaviour
             Character.GetComponent<Person>().anim.SetBool("idle", true);
             MainCamera.GetComponent<SuccessCamera>().enabled = true;
             StartCoroutine(damageWait());
+            damage = false;
         }
 
         // Win sequence: stop the timer, hide controls and HUD, switch to the success camera and

@@ -79,7 +79,7 @@ public class TerrainTextureChanger : MonoBehaviour
             {
                 //at each x and z value, that represents the terrain at that point
                 //the corresponding value in the maps array is an array of texture weights
-                maps[x, z, textureNumberTo] = Mathf.Max(maps[x, z, textureNumberFrom], maps[x, z, textureNumberTo]);
+                maps[x, z, textureNumberTo] += maps[x, z, textureNumberFrom];
                 maps[x, z, textureNumberFrom] = 0;
             }
         }

@@ -121,6 +121,8 @@ public class JobTests : Game
         Assert.True(gm.carDamageBackground.activeSelf);
         Assert.False(gm.skipLevel2.activeSelf);
         Assert.Equal(0, Time.timeScale);
+        Run("press Escape", "click resumeGame", "wait 0.2");
+        Assert.False(gm.skipLevel2.activeSelf);
     }
 
     [Fact]
@@ -403,6 +405,10 @@ public class JobTests : Game
         Playing(10);
         var enemy = Child(12).gameObject;
         Assert.Equal("Enemy", enemy.name);
+        var next = new GameObject("Enemy") { tag = "Enemy" };
+        next.transform.position = enemy.transform.position;
+        next.AddComponent<Animation>();
+        next.AddComponent<MapMarker>();
         Run("wait 14");
         Assert.True(Vector3.Distance(Active<FriendDino>().transform.position, enemy.transform.position) <= 5);
         Assert.Equal("Stand Die", enemy.GetComponent<Animation>().playing);
@@ -410,6 +416,9 @@ public class JobTests : Game
         Assert.True(enemy.activeSelf);
         Run("wait 1.5");
         Assert.False(enemy.activeSelf);
+        Assert.True(next.activeSelf);
+        Run("wait 1.5");
+        Assert.False(next.activeSelf);
         Run("wait 7");
         Assert.True(gm.winGameImage.activeSelf);
         Assert.Equal(0, Time.timeScale);
@@ -472,8 +481,12 @@ public class JobTests : Game
             Run("press " + key);
             Assert.Equal(1, Weight(layer));
         }
+        var maps = data.GetAlphamaps(0, 0, 4, 4);
+        maps[2, 3, 0] = 0.25f;
+        maps[2, 3, 3] = 0.75f;
+        data.SetAlphamaps(0, 0, maps);
         Run("press C");
-        Assert.Equal(1, Weight(3));
+        Assert.Equal(0.75f, Weight(3));
         Run("wait 0.017");
         Assert.Equal(1, Weight(0));
     }
