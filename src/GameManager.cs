@@ -1051,7 +1051,7 @@ public class GameManager : MonoBehaviour
     {
         win = false;
         yield return new WaitForSeconds(2f);
-        UpdateScore(500);
+        UpdateScore(SuccessScore);
         // Saves the total kept by UpdateScore, so the stored score grows by 500 with each win.
         PlayerPrefs.SetInt("TotalScore", ScorePoints);
         winGameImage.gameObject.SetActive(true);
