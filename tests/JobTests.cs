@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job in JOBS.md, in its order.
+/// One test for each thing the game offers.
 /// </summary>
 public class JobTests : Game
 {

@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// The rules, branches and error paths the jobs rest on.
+/// The rules, branches and error paths that JobTests rest on.
 /// </summary>
 public class RuleTests : Game
 {
